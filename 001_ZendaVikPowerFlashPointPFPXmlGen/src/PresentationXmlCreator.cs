@@ -9,6 +9,8 @@ using ZendaVik.Utils.FlashConverter;
 using ZendaVik.PowerFlashPoint.PFPSoundInfoManip;
 using ZendaVik.PowerQuizPoint.PQPSoundInfoManip2007;
 using ZendaVik.PowerQuizPoint.PQPCommon;
+using ZendaVik.PowerFlashPoint.PFPGeneralFunctions;
+using ZendaVik.Utils.GeneralFunctions;
 
 namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 {
@@ -241,7 +243,8 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			string sPQPInstallPath = "", sSettingsFilePath = "", sPQPMatingUrl = "", sPQPSubmitContentUrl = "";
 			singleSWFPerSlide = false;
 
-			PowerFlashPoint.ProductManagement.Common.GetPowerFlashPointInstallPath(ref sPQPInstallPath);
+			PowerFlashPointGeneralClass.GetInstallFolder(ref sPQPInstallPath);
+			GeneralFunctions.AppendSlashIfNecessary(ref sPQPInstallPath);
 			sSettingsFilePath = sPQPInstallPath + @"settings\settings.xml";
 			sPQPMatingUrl = sPQPInstallPath + @"Supportfiles\QuizInfo.swf";
 			sPQPSubmitContentUrl = sPQPInstallPath + @"Supportfiles\SubmitScore.swf";
@@ -507,7 +510,8 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			string sPQPInstallPath = "", sSettingsFilePath = "", sPQPMatingUrl = "", sPQPSubmitContentUrl = "";
 			singleSWFPerSlide = false;
 
-			PowerFlashPoint.ProductManagement.Common.GetPowerFlashPointInstallPath(ref sPQPInstallPath);
+			PowerFlashPointGeneralClass.GetInstallFolder(ref sPQPInstallPath);
+			GeneralFunctions.AppendSlashIfNecessary(ref sPQPInstallPath);
 			sSettingsFilePath = sPQPInstallPath + @"settings\settings.xml";
 			sPQPMatingUrl = sPQPInstallPath + @"Supportfiles\QuizInfo.swf";
 			sPQPSubmitContentUrl = sPQPInstallPath + @"Supportfiles\SubmitScore.swf";

@@ -18,7 +18,7 @@ namespace ZendaVik.PowerFlashPoint.PFPGeneralFunctions
 		//
 		static public int GetInstallFolder (ref string installFolder)
 		{
-			// Never changed, so every call returns 0.
+			// 0 when the key is opened, -1 when it is missing.
 			int result = 0;
 
 			//
@@ -33,9 +33,9 @@ namespace ZendaVik.PowerFlashPoint.PFPGeneralFunctions
 			}
 			else
 			{
-				// On a missing key installFolder keeps the caller's value and 0 is still returned,
-				// so callers cannot tell failure from the result.
+				// On a missing key installFolder keeps the caller's value.
 				ErrorMessages.RegistryHiveOpenFailed("GetInstallFolder");
+				result = -1;
 			}
 
 			return(result);
