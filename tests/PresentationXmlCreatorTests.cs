@@ -15,6 +15,7 @@ public class PresentationXmlCreatorTests
 	private string dir = Work.NewFolder();
 	private string output;
 	private string notes;
+	private string install;
 
 	public PresentationXmlCreatorTests()
 	{
@@ -91,7 +92,7 @@ public class PresentationXmlCreatorTests
 	//	Three quiz slides, the first two on one master; e-mail feedback on, result shown
 	private SortedList QuizSlides(out string trans, out string thumb)
 	{
-		string install = Work.NewFolder();
+		install = Work.NewFolder();
 		Work.File(install, "settings/settings.xml", "<Settings><EnableScore>true</EnableScore><HideResult>false</HideResult><EmailFeedBack>true</EmailFeedBack><EmailID>quiz@example.com</EmailID></Settings>");
 		Work.SetInstallFolder(install);
 		Work.File(dir, "Slide1.swf", "abc");
@@ -108,7 +109,6 @@ public class PresentationXmlCreatorTests
 
 	private void AssertQuiz(string thumb, string soundObjectName)
 	{
-		string install = (string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Work.InstallKey).GetValue("InstallFolder");
 		XmlDocument xml = Work.Load(output);
 		Assert.Equal("var " + soundObjectName + ";" + soundObjectName + "=new Sound(Sprt" + soundObjectName + ");", Text(xml, "/Movie/Script[1]"));
 		Assert.NotNull(xml.SelectSingleNode("/Movie/ExtSprite[@id='FirstSlideThumb'][@swfFile='" + thumb + "']"));
