@@ -10,10 +10,10 @@ public class PowerFlashPointGeneralClassTests
 	public void GetInstallFolder_ReadsTheRegistry()
 	{
 		string installFolder = "";
-		Work.SetInstallFolder("/opt/PowerQuizPoint");
+		Work.SetInstallFolder("/opt/PowerFlashPoint");
 
 		Assert.Equal(0, PowerFlashPointGeneralClass.GetInstallFolder(ref installFolder));
-		Assert.Equal("/opt/PowerQuizPoint", installFolder);
+		Assert.Equal("/opt/PowerFlashPoint", installFolder);
 	}
 
 	[Fact]
@@ -37,15 +37,15 @@ public class PowerFlashPointGeneralClassTests
 	}
 
 	[Theory]
-	[InlineData("/opt/PowerQuizPoint")]
-	[InlineData("/opt/PowerQuizPoint\\")]
+	[InlineData("/opt/PowerFlashPoint")]
+	[InlineData("/opt/PowerFlashPoint\\")]
 	public void GetPFPTempFolder_IsTheTempChildOfTheInstallFolder(string registryValue)
 	{
 		string tempFolder = "";
 		Work.SetInstallFolder(registryValue);
 
 		Assert.Equal(0, PowerFlashPointGeneralClass.GetPFPTempFolder(ref tempFolder));
-		Assert.Equal("/opt/PowerQuizPoint\\Temp", tempFolder);
+		Assert.Equal("/opt/PowerFlashPoint\\Temp", tempFolder);
 	}
 
 	[Fact]

@@ -112,7 +112,7 @@ public class PresentationXmlCreatorTests
 		XmlDocument xml = Work.Load(output);
 		Assert.Equal("var " + soundObjectName + ";" + soundObjectName + "=new Sound(Sprt" + soundObjectName + ");", Text(xml, "/Movie/Script[1]"));
 		Assert.NotNull(xml.SelectSingleNode("/Movie/ExtSprite[@id='FirstSlideThumb'][@swfFile='" + thumb + "']"));
-		Assert.Contains("var SizeOfSlides:Array = Array();SizeOfSlides[0] = 3;SizeOfSlides[1] = 5;SizeOfSlides[2] = 1;", xml.InnerXml);
+		Assert.Contains("var SizeOfSlides:Array = Array();SizeOfSlides[0] = 3;SizeOfSlides[1] = 5;SizeOfSlides[2] = 1;var TotalSlidesSize =9;", xml.InnerXml);
 		Assert.Single(xml.SelectNodes("/Movie/ExtSprite[@id='Master1'][@swfFile='" + dir + "\\Master1.swf']"));
 		Assert.Equal(2, xml.SelectNodes("/Movie/Sprite/PlaceObject[@id='Master1'][@depth='0']").Count);
 		Assert.NotNull(xml.SelectSingleNode("/Movie/Sprite[@id='Sld101'][@exportName='Slide2']/PlaceObject[@id='101'][@name='Slide2']"));

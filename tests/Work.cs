@@ -11,7 +11,7 @@ using Xunit;
 //
 public static class Work
 {
-	private const string InstallKey = "SOFTWARE\\ZendaVik\\PowerQuizPoint";
+	private const string InstallKey = "SOFTWARE\\ZendaVik\\PowerFlashPoint";
 
 	static Work()
 	{

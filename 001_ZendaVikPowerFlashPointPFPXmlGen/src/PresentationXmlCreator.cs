@@ -762,10 +762,12 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 
 		public bool GetEmailFeedBackContents(ref string sEmailID, ref bool hideResultFrmUser, string xmlPath)
 		{
-			XmlTextReader reader = new XmlTextReader(xmlPath);
-			reader.XmlResolver = null;
 			XmlDocument xmlDoc = new XmlDocument();
-			xmlDoc.Load(reader);
+			using(XmlTextReader reader = new XmlTextReader(xmlPath))
+			{
+				reader.XmlResolver = null;
+				xmlDoc.Load(reader);
+			}
 
 			XmlNodeList nodeList = xmlDoc.GetElementsByTagName("EnableScore");
 			XmlNode requiredNode = nodeList.Item(0);
@@ -941,9 +943,10 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 					System.IO.FileInfo flInfo = new System.IO.FileInfo(demoMovieFileName);
 					lFileSize = flInfo.Length;
 					lTotalSlidesSize += lFileSize;
-					sPlayIconVisibilityScript = sPlayIconVisibilityScript + "SizeOfSlides[" + (iX-1) + "] = " + lFileSize.ToString() + ";var TotalSlidesSize =" + lTotalSlidesSize.ToString() +";";
+					sPlayIconVisibilityScript = sPlayIconVisibilityScript + "SizeOfSlides[" + (iX-1) + "] = " + lFileSize.ToString() + ";";
 				}
 			}
+			sPlayIconVisibilityScript = sPlayIconVisibilityScript + "var TotalSlidesSize =" + lTotalSlidesSize.ToString() +";";
 
 			flashXMLWriter_in.AddScriptNode(sPlayIconVisibilityScript, true);
 

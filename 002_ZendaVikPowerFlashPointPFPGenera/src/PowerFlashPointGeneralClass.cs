@@ -24,12 +24,13 @@ namespace ZendaVik.PowerFlashPoint.PFPGeneralFunctions
 			//
 			//	Get the program files folder 
 			//	from the registry
-			RegistryKey subPath = Registry.LocalMachine.OpenSubKey("SOFTWARE\\ZendaVik\\PowerQuizPoint");
+			RegistryKey subPath = Registry.LocalMachine.OpenSubKey("SOFTWARE\\ZendaVik\\PowerFlashPoint");
 			if (subPath != null)
 			{
 				// A missing "InstallFolder" value leaves installFolder null, and the result stays
 				// 0.
 				installFolder = (String)subPath.GetValue("InstallFolder");
+				subPath.Close();
 			}
 			else
 			{
