@@ -46,16 +46,16 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			B = blue;
 		}
 		
-		private void AddPreloader(ref FlashXMLDocWriter flashXMLWriter, PreloaderInfo prloaderInfo, string id, int depth)
+		private void AddPreloader(ref FlashXMLDocWriter flashXMLWriter, PreloaderInfo preloaderInfo, string id, int depth)
 		{
-			if(prloaderInfo != null)
+			if(preloaderInfo != null)
 			{
-				if(prloaderInfo.preloaderSWFFile != null)
+				if(preloaderInfo.preloaderSWFFile != null)
 				{
-					flashXMLWriter.AddExtSpriteNode(id, prloaderInfo.preloaderSWFFile);
-					flashXMLWriter.AddPlaceObjectNode(id, prloaderInfo.preloaderPlaceName, depth.ToString(), "Sprite" , true);
-					flashXMLWriter.AddTranslateNode(prloaderInfo.left, prloaderInfo.top, true);
-					string loadFormatString = "onClipEvent(load){ var loadFormatString = \"" + prloaderInfo.formatString + "\";var jpegQuality="+ jpegQuality + "; _global.IsSingleSWFPerSlide = " + this.singleSWFPerSlide.ToString().ToLower() + ";}";
+					flashXMLWriter.AddExtSpriteNode(id, preloaderInfo.preloaderSWFFile);
+					flashXMLWriter.AddPlaceObjectNode(id, preloaderInfo.preloaderPlaceName, depth.ToString(), "Sprite" , true);
+					flashXMLWriter.AddTranslateNode(preloaderInfo.left, preloaderInfo.top, true);
+					string loadFormatString = "onClipEvent(load){ var loadFormatString = \"" + preloaderInfo.formatString + "\";var jpegQuality="+ jpegQuality + "; _global.IsSingleSWFPerSlide = " + this.singleSWFPerSlide.ToString().ToLower() + ";}";
 					flashXMLWriter.AddSpriteScriptNode(loadFormatString, true);
 					flashXMLWriter.AddScriptNode("if( presLoaded != true ){stop();} else{play();}", true);
 					flashXMLWriter.AddShowFrameNode(1, true);
@@ -240,13 +240,13 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			string speed = "0";
 			string soundObjCreationStringForACScript = "";
 
-			string sPQPInstallPath = "", sSettingsFilePath = "", sPQPMatingUrl = "", sPQPSubmitContentUrl = "";
+			string sPQPInstallPath = "", sSettingsFilePath = "", sPQPQuizInfoUrl = "", sPQPSubmitContentUrl = "";
 			singleSWFPerSlide = false;
 
 			PowerFlashPointGeneralClass.GetInstallFolder(ref sPQPInstallPath);
 			GeneralFunctions.AppendSlashIfNecessary(ref sPQPInstallPath);
 			sSettingsFilePath = sPQPInstallPath + @"settings\settings.xml";
-			sPQPMatingUrl = sPQPInstallPath + @"Supportfiles\QuizInfo.swf";
+			sPQPQuizInfoUrl = sPQPInstallPath + @"Supportfiles\QuizInfo.swf";
 			sPQPSubmitContentUrl = sPQPInstallPath + @"Supportfiles\SubmitScore.swf";
 
 			SoundInfo soundInfo = new SoundInfo();
@@ -259,8 +259,8 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			flashXMLWriter.CreateMovieHeaderNode(mAttrbs);
 			flashXMLWriter.AddBackgroundNode(R,G, B);
 
-			String sBlankTiranFileFullPath = transitionFilePath + "\\blankTrans.swf";
-			flashXMLWriter.AddExtSpriteNode("BlnkSprite99",sBlankTiranFileFullPath);
+			String sBlankTransFileFullPath = transitionFilePath + "\\blankTrans.swf";
+			flashXMLWriter.AddExtSpriteNode("BlnkSprite99",sBlankTransFileFullPath);
 
 			if(File.Exists(fontSWFFile) == true)
 			{
@@ -311,7 +311,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			if(bEmailSetAvailable)
 			{
 				flashXMLWriter.AddScriptNode("_root.pUserName=\"Default Value\"; var pUserEmail=\"Default Value\";",true);
-				flashXMLWriter.AddExtSpriteNode("99", sPQPMatingUrl);
+				flashXMLWriter.AddExtSpriteNode("99", sPQPQuizInfoUrl);
 				depth += 1;
 				flashXMLWriter.AddPlaceObjectNode("99",depth.ToString(), "Sprite" , true);
 				flashXMLWriter.AddTranslateNode(200 , 170, true);
@@ -407,15 +407,15 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				string slideName = "Slide"+ sldIndex;
 				string scriptText = "";
 
-				string sStopFirstSlideTrans = "Slide"+ (sldIndex-1) +".stopTrans = true;";
+				string sStopPreviousSlideTrans = "Slide"+ (sldIndex-1) +".stopTrans = true;";
 				
 				if(jpegQuality == 100)
 				{
-					scriptText = "if( _global.playerVer >= 6 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopFirstSlideTrans;
+					scriptText = "if( _global.playerVer >= 6 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopPreviousSlideTrans;
 				}
 				else
 				{
-					scriptText = "if( _global.playerVer >= 8 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopFirstSlideTrans;
+					scriptText = "if( _global.playerVer >= 8 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopPreviousSlideTrans;
 				}
 
 				if(sldIndex  == 1)
@@ -507,13 +507,13 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			string speed = "0";
 			string soundObjCreationStringForACScript = "";
 
-			string sPQPInstallPath = "", sSettingsFilePath = "", sPQPMatingUrl = "", sPQPSubmitContentUrl = "";
+			string sPQPInstallPath = "", sSettingsFilePath = "", sPQPQuizInfoUrl = "", sPQPSubmitContentUrl = "";
 			singleSWFPerSlide = false;
 
 			PowerFlashPointGeneralClass.GetInstallFolder(ref sPQPInstallPath);
 			GeneralFunctions.AppendSlashIfNecessary(ref sPQPInstallPath);
 			sSettingsFilePath = sPQPInstallPath + @"settings\settings.xml";
-			sPQPMatingUrl = sPQPInstallPath + @"Supportfiles\QuizInfo.swf";
+			sPQPQuizInfoUrl = sPQPInstallPath + @"Supportfiles\QuizInfo.swf";
 			sPQPSubmitContentUrl = sPQPInstallPath + @"Supportfiles\SubmitScore.swf";
 
 
@@ -527,8 +527,8 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			flashXMLWriter.CreateMovieHeaderNode(mAttrbs);
 			flashXMLWriter.AddBackgroundNode(R,G, B);
 
-			String sBlankTiranFileFullPath = transitionFilePath + "\\blankTrans.swf";
-			flashXMLWriter.AddExtSpriteNode("BlnkSprite99",sBlankTiranFileFullPath);
+			String sBlankTransFileFullPath = transitionFilePath + "\\blankTrans.swf";
+			flashXMLWriter.AddExtSpriteNode("BlnkSprite99",sBlankTransFileFullPath);
 
 			if(File.Exists(fontSWFFile) == true)
 			{
@@ -579,7 +579,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			if(bEmailSetAvailable == true)
 			{
 				flashXMLWriter.AddScriptNode("_root.pUserName=\"Default Value\"; var pUserEmail=\"Default Value\";",true);
-				flashXMLWriter.AddExtSpriteNode("99", sPQPMatingUrl);
+				flashXMLWriter.AddExtSpriteNode("99", sPQPQuizInfoUrl);
 				depth += 1;
 				flashXMLWriter.AddPlaceObjectNode("99",depth.ToString(), "Sprite" , true);
 				flashXMLWriter.AddTranslateNode(200 , 170, true);
@@ -674,15 +674,15 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				string slideName = "Slide"+ sldIndex;
 				string scriptText = "";
 
-				string sStopFirstSlideTrans = "Slide"+ (sldIndex-1) +".stopTrans = true;";
+				string sStopPreviousSlideTrans = "Slide"+ (sldIndex-1) +".stopTrans = true;";
 				
 				if(jpegQuality == 100)
 				{
-					scriptText = "if( _global.playerVer >= 6 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopFirstSlideTrans;
+					scriptText = "if( _global.playerVer >= 6 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopPreviousSlideTrans;
 				}
 				else
 				{
-					scriptText = "if( _global.playerVer >= 8 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopFirstSlideTrans;
+					scriptText = "if( _global.playerVer >= 8 ) {" + slideName +".sld."+ slideName +".removeMovieClip();"+ slideName +".sld.attachMovie( \"" + slideName  + "\",\"" + slideName  + "\",1);_parent.play();stop();" + sStopPreviousSlideTrans;
 				}
 
 				if(sldIndex  == 1)
