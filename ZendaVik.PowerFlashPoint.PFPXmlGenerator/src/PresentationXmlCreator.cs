@@ -67,14 +67,13 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 		{
 			XMLDocReader xmlDR = new XMLDocReader();
 			xmlDR.LoadDocument(transInfoFilePathname);
-			XmlNode xmlNode = null;
-			xmlNode = xmlDR.CurrentNode;	
+			XmlNode xmlNode = xmlDR.CurrentNode;	
 			string effName = "ppEffectNone";
 			string sndName = "Null";
 			string speed = "0";
 			string soundObjCreationStringForACScript = "";
 
-			SoundInfo soundInfo = new SoundInfo();
+			SoundInfo soundInfo;
 			int soundsCount = soundInfoManip.GetSoundsCount();
 			
 			MovieAttributes mAttrbs = new MovieAttributes();
@@ -233,8 +232,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 		{
 			XMLDocReader xmlDR = new XMLDocReader();
 			xmlDR.LoadDocument(transInfoFilePathname);
-			XmlNode xmlNode = null;
-			xmlNode = xmlDR.CurrentNode;	
+			XmlNode xmlNode = xmlDR.CurrentNode;	
 			string effName = "ppEffectNone";
 			string sndName = "Null";
 			string speed = "0";
@@ -249,7 +247,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			sPQPQuizInfoUrl = sPQPInstallPath + @"Supportfiles\QuizInfo.swf";
 			sPQPSubmitContentUrl = sPQPInstallPath + @"Supportfiles\SubmitScore.swf";
 
-			SoundInfo soundInfo = new SoundInfo();
+			SoundInfo soundInfo;
 			int soundsCount = soundInfoManip.GetSoundsCount();
 			
 			MovieAttributes mAttrbs = new MovieAttributes();
@@ -322,8 +320,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			//Send Email Options - end
 			for(int sldIndex = 1 ; sldIndex <= noOfSlides;sldIndex++)
 			{
-				SlideInfo currSlideInfo = new SlideInfo();
-				currSlideInfo = (SlideInfo)slideInfoList.GetByIndex(sldIndex-1);
+				SlideInfo currSlideInfo = (SlideInfo)slideInfoList.GetByIndex(sldIndex-1);
 
 				transSoundID = "";
 				transitionExists = false;
@@ -376,8 +373,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				{
 					if(currSlideInfo.languageIndependentFileNameForMaster != null && currSlideInfo.languageIndependentFileNameForMaster != "")
 					{
-						string sMasterSlidePathName = "";
-						sMasterSlidePathName = slidePath + "\\" + currSlideInfo.languageIndependentFileNameForMaster + ".swf";
+						string sMasterSlidePathName = slidePath + "\\" + currSlideInfo.languageIndependentFileNameForMaster + ".swf";
 						flashXMLWriter.AddExtSpriteNode(currSlideInfo.languageIndependentFileNameForMaster, sMasterSlidePathName);
 						slideFileNames.Add(currSlideInfo.fileNameForMasterSlide, currSlideInfo.fileNameForMasterSlide);
 					}
@@ -500,8 +496,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 		{
 			XMLDocReader xmlDR = new XMLDocReader();
 			xmlDR.LoadDocument(transInfoFilePathname);
-			XmlNode xmlNode = null;
-			xmlNode = xmlDR.CurrentNode;	
+			XmlNode xmlNode = xmlDR.CurrentNode;	
 			string effName = "ppEffectNone";
 			string sndName = "Null";
 			string speed = "0";
@@ -517,7 +512,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			sPQPSubmitContentUrl = sPQPInstallPath + @"Supportfiles\SubmitScore.swf";
 
 
-			SoundInfo2007 soundInfo2007 = new SoundInfo2007();
+			SoundInfo2007 soundInfo2007;
 			int soundsCount = soundInfoManip2007.GetSoundsCount();
 			
 			MovieAttributes mAttrbs = new MovieAttributes();
@@ -590,8 +585,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 
 			for(int sldIndex = 1 ; sldIndex <= noOfSlides;sldIndex++)
 			{
-				SlideInfo currSlideInfo = new SlideInfo();
-				currSlideInfo = (SlideInfo)slideInfoList.GetByIndex(sldIndex-1);
+				SlideInfo currSlideInfo = (SlideInfo)slideInfoList.GetByIndex(sldIndex-1);
 
 				transSoundID = "";
 				transitionExists = false;
@@ -643,8 +637,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				{
 					if(currSlideInfo.languageIndependentFileNameForMaster != null && currSlideInfo.languageIndependentFileNameForMaster != "")
 					{
-						string sMasterSlidePathName = "";
-						sMasterSlidePathName = slidePath + "\\" + currSlideInfo.languageIndependentFileNameForMaster + ".swf";
+						string sMasterSlidePathName = slidePath + "\\" + currSlideInfo.languageIndependentFileNameForMaster + ".swf";
 						flashXMLWriter.AddExtSpriteNode(currSlideInfo.languageIndependentFileNameForMaster, sMasterSlidePathName);
 						slideFileNames.Add(currSlideInfo.fileNameForMasterSlide, currSlideInfo.fileNameForMasterSlide);
 					}
@@ -832,7 +825,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			int bkSpriteID = 100;
 			int depth = 1;
 			
-			SoundInfo soundInfo = new SoundInfo();
+			SoundInfo soundInfo;
 			int soundsCount = soundInfoManip.GetSoundsCount();
 			string soundObjCreationStringForACScript = "";
 			for(int i = 1; i <= soundsCount ;i++)
@@ -1006,8 +999,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				flashXMLDocWriter.AddRemoveObjectNode(oldDepth , true);
 				flashXMLDocWriter.AddPlaceObjectNode(sDemoMovieId  ,demoPlaceID ,depth.ToString() ,"Sprite", true);			
 
-				string demoMovieScripts = "";
-				demoMovieScripts = "onClipEvent(load){var bPlayParentMovieAfterAllAnimation =" + autoAdvanceDemoSlide.ToString().ToLower() + "; var showDemo = true; }";
+				string demoMovieScripts = "onClipEvent(load){var bPlayParentMovieAfterAllAnimation =" + autoAdvanceDemoSlide.ToString().ToLower() + "; var showDemo = true; }";
 				flashXMLDocWriter.AddSpriteScriptNode(demoMovieScripts, true);
 				flashXMLDocWriter.AddTranslateNode(demoMovieCenterX, demoMovieCenterY, true);
 				flashXMLDocWriter.AddTranslateNode(demoMovieCenterX, demoMovieCenterY, true);
