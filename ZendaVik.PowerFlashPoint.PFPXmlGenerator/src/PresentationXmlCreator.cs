@@ -106,7 +106,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				string myobjName = soundInfo.soundObjectNameForACScript;
 				if(soundInfo.srcShapeID != "" && soundInfo.srcShapeID != null)
 				{
-					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Sprt"+myobjName + "",depth.ToString() ,"Sprite", true);
+					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Sprt"+myobjName,depth.ToString() ,"Sprite", true);
 					soundObjCreationStringForACScript = soundObjCreationStringForACScript + "var "+myobjName+";"+myobjName+"=new Sound(Sprt"+myobjName+");";
 					depth++;
 				}
@@ -156,7 +156,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 							effectName = "Cover left.swf";
 						}
 						flashXMLWriter.AddExtSpriteNode(trsSpriteID, transitionFilePath+"\\"+effectName);
-						flashXMLWriter.AddPlaceObjectNode(trsSpriteID.ToString() ,"Trans"+sldIndex+"",depth.ToString() ,"Sprite", true);
+						flashXMLWriter.AddPlaceObjectNode(trsSpriteID.ToString() ,"Trans"+sldIndex,depth.ToString() ,"Sprite", true);
 						flashXMLWriter.AddSpriteScriptNode("onClipEvent(load){var "+"nSpeed= "+speed+";" + "var maskWidth =" + right + ";" + "var maskHeight =" + bottom + "; var exportSoundName=\""+ transSoundID +"\";" +"}" ,true);
 						trsSpriteID++;
 						transitionExists = true;
@@ -169,7 +169,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				}
 
 				flashXMLWriter.AddExtSpriteNode(bkSpriteID, slidePath + "\\Slide" + sldIndex + ".swf", "Slide" + sldIndex);
-				flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Slide" + sldIndex + "",depth.ToString() ,"Sprite", true);
+				flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Slide" + sldIndex,depth.ToString() ,"Sprite", true);
 				
 				if(transitionExists == true)
 				{
@@ -272,7 +272,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				string myobjName = soundInfo.soundObjectNameForACScript;
 				if(soundInfo.mainSequanceIndex != -1)
 				{
-					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Sprt"+myobjName + "",depth.ToString() ,"Sprite", true);
+					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Sprt"+myobjName,depth.ToString() ,"Sprite", true);
 					soundObjCreationStringForACScript = soundObjCreationStringForACScript + "var "+myobjName+";"+myobjName+"=new Sound(Sprt"+myobjName+");";
 					depth++;
 				}
@@ -348,7 +348,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 							effectName = "Fade Smoothly.swf";
 						}
 						flashXMLWriter.AddExtSpriteNode(trsSpriteID, transitionFilePath+"\\"+effectName);
-						flashXMLWriter.AddPlaceObjectNode(trsSpriteID.ToString() ,"Slide"+sldIndex+"",depth.ToString() ,"Sprite", true);
+						flashXMLWriter.AddPlaceObjectNode(trsSpriteID.ToString() ,"Slide"+sldIndex,depth.ToString() ,"Sprite", true);
 						flashXMLWriter.AddSpriteScriptNode("onClipEvent(load){var "+"nSpeed= "+speed+";" + "var maskWidth =" + right + ";" + "var maskHeight =" + bottom + "; var exportSoundName=\""+ transSoundID +"\";"+ "var slideNotes=\""+slideNotesInParsing.GetSlideNotesByNodeIndex(sldIndex) + "\";" +"}" ,true);
 						
 						trsSpriteID++;
@@ -389,7 +389,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 
 				if(transitionExists == false)
 				{
-					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Slide" + sldIndex + "",depth.ToString() ,"Sprite", true);
+					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Slide" + sldIndex,depth.ToString() ,"Sprite", true);
 					if(sndName != "")
 					{
 						flashXMLWriter.AddSpriteScriptNode("onClipEvent(load){ var exportSoundName=\""+ transSoundID +"\";  var slideNotes = \"" + slideNotesInParsing.GetSlideNotesByNodeIndex(sldIndex) + "\"; }", true);
@@ -537,7 +537,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				String myobjName = soundInfo2007.soundObjectNameForACScript;
 				if(soundInfo2007.mainSequanceIndex != -1)
 				{
-					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Sprt"+myobjName + "",depth.ToString() ,"Sprite", true);
+					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Sprt"+myobjName,depth.ToString() ,"Sprite", true);
 					soundObjCreationStringForACScript = soundObjCreationStringForACScript + "var "+myobjName+";"+myobjName+"=new Sound(Sprt"+myobjName+");";
 					depth++;
 				}
@@ -612,7 +612,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 							effectName = "Fade Smoothly.swf";
 						}
 						flashXMLWriter.AddExtSpriteNode(trsSpriteID, transitionFilePath+"\\"+effectName);
-						flashXMLWriter.AddPlaceObjectNode(trsSpriteID.ToString() ,"Slide"+sldIndex+"",depth.ToString() ,"Sprite", true);
+						flashXMLWriter.AddPlaceObjectNode(trsSpriteID.ToString() ,"Slide"+sldIndex,depth.ToString() ,"Sprite", true);
 						flashXMLWriter.AddSpriteScriptNode("onClipEvent(load){var "+"nSpeed= "+speed+";" + "var maskWidth =" + right + ";" + "var maskHeight =" + bottom + "; var exportSoundName=\""+ transSoundID +"\";"+ "var slideNotes=\""+slideNotesInParsing.GetSlideNotesByNodeIndex(sldIndex) + "\";" +"}" ,true);
 						
 						trsSpriteID++;
@@ -653,7 +653,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 
 				if(transitionExists == false)
 				{
-					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Slide" + sldIndex + "",depth.ToString() ,"Sprite", true);
+					flashXMLWriter.AddPlaceObjectNode("BlnkSprite99", "Slide" + sldIndex,depth.ToString() ,"Sprite", true);
 					if(sndName != "")
 					{
 						flashXMLWriter.AddSpriteScriptNode("onClipEvent(load){ var exportSoundName=\""+ transSoundID +"\";  var slideNotes = \"" + slideNotesInParsing.GetSlideNotesByNodeIndex(sldIndex) + "\"; }", true);
@@ -834,7 +834,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				string myobjName = soundInfo.soundObjectNameForACScript;
 				if(soundInfo.srcShapeID != "" && soundInfo.srcShapeID != null)
 				{
-					flashXMLWriter.AddPlaceObjectNode("spriteSound", "Sprt"+myobjName + "",depth.ToString() ,"Sprite", true);
+					flashXMLWriter.AddPlaceObjectNode("spriteSound", "Sprt"+myobjName,depth.ToString() ,"Sprite", true);
 					soundObjCreationStringForACScript = soundObjCreationStringForACScript + "var "+myobjName+";"+myobjName+"=new Sound(Sprt"+myobjName+");";
 					depth++;
 				}
@@ -858,7 +858,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 					flashXMLWriter.AddRemoveObjectNode(depth-1, true);
 				}
 		
-				flashXMLWriter.AddPlaceObjectNode(bkSpriteID.ToString(), "Slide" + sldIndex + "",depth.ToString() ,"Sprite", true);
+				flashXMLWriter.AddPlaceObjectNode(bkSpriteID.ToString(), "Slide" + sldIndex,depth.ToString() ,"Sprite", true);
 				
 				flashXMLWriter.AddSpriteScriptNode("onClipEvent(load){ var slideNotes = \"" + slideNotesInParsing.GetSlideNotesByNodeIndex(sldIndex) + "\"; }", true);
 				
